@@ -1,0 +1,29 @@
+namespace PRISATRO.EVAC.Client.Protocol.ReportDatas
+{
+    /// <summary>
+    /// Only Auto, zero, makes the emergency report carry input and output states; other modes send
+    /// no more bytes.
+    /// </summary>
+    public enum TriggerMode : byte
+    {
+        /// <summary>
+        /// 手自动模式
+        /// </summary>
+        Auto = 0x00,
+
+        /// <summary>
+        /// 手动模式
+        /// </summary>
+        Manual = 0x01,
+
+        /// <summary>
+        /// 火警联动模式
+        /// </summary>
+        FireAlarm = 0x02,
+
+        /// <summary>
+        /// 系统故障模式
+        /// </summary>
+        SystemFault = 0x03,
+    }
+}
