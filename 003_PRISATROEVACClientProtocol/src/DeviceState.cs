@@ -21,7 +21,7 @@ namespace PRISATRO.EVAC.Client.Protocol
         /// 解码
         /// </summary>
         /// <param name="r"></param>
-        public void Decode(BinaryReader r)
+        public virtual void Decode(BinaryReader r)
         {
             DeviceIndex = r.ReadByte();
 
@@ -62,7 +62,7 @@ namespace PRISATRO.EVAC.Client.Protocol
         /// 编码
         /// </summary>
         /// <param name="w"></param>
-        public void Encode(BinaryWriter w)
+        public virtual void Encode(BinaryWriter w)
         {
             throw new NotSupportedException();
         }

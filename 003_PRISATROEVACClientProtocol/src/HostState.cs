@@ -87,7 +87,7 @@ namespace PRISATRO.EVAC.Client.Protocol
         /// <summary>
         /// 区域状态
         /// </summary>
-        public ZoneState[] Zones { get; private set; }
+        public ZoneState[] Zones { get; protected set; }
 
         /// <summary>
         /// 当前正在进行播放的音源
@@ -102,7 +102,7 @@ namespace PRISATRO.EVAC.Client.Protocol
         /// <summary>
         /// 各区域阻抗值
         /// </summary>
-        public LineImpedance[] Impedances { get; private set; }
+        public LineImpedance[] Impedances { get; protected set; }
 
         /// <summary>
         /// 构造函数
@@ -129,7 +129,7 @@ namespace PRISATRO.EVAC.Client.Protocol
         /// 解码
         /// </summary>
         /// <param name="r"></param>
-        public void Decode(BinaryReader r)
+        public virtual void Decode(BinaryReader r)
         {
             //用一个字节构造，倒过来才是0010110 AC110 DC1 在线 1 PTT触发 1
             //SD卡状态 00SD卡正在被读取或写入 SD卡已被加载，未被读取或写入备用

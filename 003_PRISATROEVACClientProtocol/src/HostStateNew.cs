@@ -49,10 +49,9 @@ namespace PRISATRO.EVAC.Client.Protocol
             Tools.GetZoneStatesNew(r.ReadBytes(8)).CopyTo(Zones, 0);
 
 
-            // Both audio lines are stored as enum names; a byte outside AudioLinesNew becomes its
-            // number as text, for example "64".
-            PlayingAudio = ((AudioLinesNew)r.ReadByte()).ToString();
-			BackgroundAudio = ((AudioLinesNew)r.ReadByte()).ToString();
+            // Both audio lines are stored as AudioLines, whose byte codes are the same as AudioLinesNew.
+            PlayingAudio = (AudioLines)r.ReadByte();
+			BackgroundAudio = (AudioLines)r.ReadByte();
 
 			// 64 bytes: 16 zones times two little-endian UInt16 values.
 			for (int i = 0; i < Impedances.Length; i++)

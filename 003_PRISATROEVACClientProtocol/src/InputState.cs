@@ -5,6 +5,6 @@ namespace PRISATRO.EVAC.Client.Protocol
     /// </summary>
     public enum InputState
     {
-        Normal, Short, Open, Trigger
+        Normal, Short, Open, Trigger, NotSet
     }
 }

@@ -14,6 +14,8 @@ namespace PRISATRO.EVAC.Client.Protocol
         Short = 0x03,
         Overload = 0x04,
         Fire = 0x05,
-        Undefined = 0x06
+        Undefined = 0x06,
+        Malfunction = 0x07,
+        UnEnabled = 0x08
     }
 }

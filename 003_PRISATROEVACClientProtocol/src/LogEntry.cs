@@ -28,17 +28,17 @@ namespace PRISATRO.EVAC.Client.Protocol
         /// <summary>
         /// 区域状态
         /// </summary>
-        public ZoneState[] Zones { get; private set; }
+        public ZoneState[] Zones { get; protected set; }
 
         /// <summary>
         /// 输入端口状态
         /// </summary>
-        public InputState[] Inputs { get; private set; }
+        public InputState[] Inputs { get; protected set; }
 
         /// <summary>
         /// 输出端口状态
         /// </summary>
-        public bool[] Outputs { get; private set; }
+        public bool[] Outputs { get; protected set; }
 
         /// <summary>
         /// 构造函数
@@ -63,7 +63,7 @@ namespace PRISATRO.EVAC.Client.Protocol
         /// 解码
         /// </summary>
         /// <param name="r"></param>
-        public void Decode(BinaryReader r)
+        public virtual void Decode(BinaryReader r)
         {
             int seconds = BitConverter.ToInt32(r.ReadBytes(4), 0);
             Date = UnixTime.FromUnixTime(seconds);

@@ -10,7 +10,7 @@ namespace PRISATRO.EVAC.Client.Protocol
     /// </summary>
     public class SystemLogNew : ICodec
     {
-        public SystemCommand Command { get; private set; } = SystemCommand.SystemLog16;
+        public SystemCommand Command { get; private set; } = SystemCommand.Zone16SystemLog;
 
         public SystemLogAction Action { get; set; }
 

@@ -4,5 +4,6 @@ namespace PRISATRO.EVAC.Client.Protocol
     {
         LogTotal = 0x00,
         LogContent = 0x01,
+        LogDelete = 0x02,
     }
 }

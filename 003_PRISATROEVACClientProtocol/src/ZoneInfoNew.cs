@@ -10,7 +10,7 @@ namespace PRISATRO.EVAC.Client.Protocol
 	{
 
 
-        public SystemCommand Command { get; private set; } = SystemCommand.ZoneControl16;
+        public SystemCommand Command { get; private set; } = SystemCommand.Zone16Control;
 
         public ZoneControlMode Mode { get; set; }
 

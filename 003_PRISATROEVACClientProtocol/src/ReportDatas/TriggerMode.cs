@@ -25,5 +25,15 @@ namespace PRISATRO.EVAC.Client.Protocol.ReportDatas
         /// 系统故障模式
         /// </summary>
         SystemFault = 0x03,
+
+        /// <summary>
+        /// 紧急复位
+        /// </summary>
+        Reset = 0x04,
+
+        /// <summary>
+        /// 故障复位
+        /// </summary>
+        FaultReset = 0x05,
     }
 }

@@ -41,7 +41,7 @@ namespace PRISATRO.EVAC.Client.Protocol.Settings
                     data.HostOutputArray = Tools.BytesToArray2D(r.ReadBytes(5 * 8));
                     data.HostZoneArray = Tools.BytesToArray2D(r.ReadBytes(5 * 8));
                     data.Delay = r.ReadInt16();
-                    data.AudioSource = (AudioLines)r.ReadByte();
+                    data.AudioSource = (EMGAudioSource)r.ReadByte();
                     data.Mode = (PlayMode)r.ReadByte();
                     data.AudioSourceIndex = r.ReadByte();
                     InputLinkedData[k] = data;
@@ -82,7 +82,7 @@ namespace PRISATRO.EVAC.Client.Protocol.Settings
         public bool[,] HostOutputArray { get; set; } = new bool[5 * 4, 16];
         public bool[,] HostZoneArray { get; set; } = new bool[5 * 4, 16];
         public short Delay { get; set; }
-        public AudioLines AudioSource { get; set; }
+        public EMGAudioSource AudioSource { get; set; }
         public PlayMode Mode { get; set; }
         public byte AudioSourceIndex { get; set; }
 
@@ -210,14 +210,11 @@ namespace PRISATRO.EVAC.Client.Protocol.Settings
             }
             w.Write(AudioPriority.ToArray());
             w.Write(PTTVoiceSwitch);
-            // Fixed bytes 1 and 2 stand where Decode reads PTTVoiceSwitch1 and PTTVoiceSwitch2;
-            // those property values are never sent.
-            w.Write((byte)1);
-            w.Write((byte)2);
+            w.Write(PTTVoiceSwitch1);
+            w.Write(PTTVoiceSwitch2);
             w.Write(PromptVoiceSwitch);
-            // Likewise fixed bytes are sent in place of PushVoiceIndex and ReleaseVoiceIndex.
-            w.Write((byte)1);
-            w.Write((byte)2);
+            w.Write(PushVoiceIndex);
+            w.Write(ReleaseVoiceIndex);
             w.Write((byte)MicrophoneLine);
             w.Write(Impedance);
             w.Write((byte)FireContactMode);

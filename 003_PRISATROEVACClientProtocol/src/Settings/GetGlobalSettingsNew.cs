@@ -8,7 +8,7 @@ namespace PRISATRO.EVAC.Client.Protocol.Settings
     /// </summary>
     public class GetGlobalSettingsNew : ICodec
     {
-        public SystemCommand Command { get; set; } = SystemCommand.GlobalSettings16;
+        public SystemCommand Command { get; set; } = SystemCommand.Zone16GlobalSettings;
 
         public SettingsAction Action { get; set; } = SettingsAction.Get;
 

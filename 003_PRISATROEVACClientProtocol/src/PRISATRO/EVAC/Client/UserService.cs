@@ -64,9 +64,9 @@ namespace PRISATRO.EVAC.Client
         {
             BinaryFormatter bin = new BinaryFormatter();//文件操作
             UserInfo info = new UserInfo();
-            info.Password = password;
-            info.UserName = user;
-            info.ServerIP = ip;
+            info.Password = Encrypt(password);
+            info.UserName = Encrypt(user);
+            info.ServerIP = Encrypt(ip);
             Stream file = new FileStream(savePath, System.IO.FileMode.Create);
             bin.Serialize(file, info);
             file.Close();

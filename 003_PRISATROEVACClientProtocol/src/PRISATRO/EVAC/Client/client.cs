@@ -265,7 +265,7 @@ namespace PRISATRO.EVAC.Client
         public async Task<bool> SetMacSettings(MacSettings settings)
         {
             var req = new ConfigGlobalSettings();
-            req.Kind = SettingsKind.Group;
+            req.Kind = SettingsKind.MAC;
             req.Payload = settings;
             var rsp = await InvokeRequestResponse<ConfigGlobalSettings, CommonResponse>(req);
             return rsp.Result == ResponseResult.Success;
