@@ -14,7 +14,7 @@ namespace PRISATRO.EVAC.Client.Tests
     public class EvacClientTests
     {
         EvacClient c;
-        const string ip = "192.168.17.197";
+        static readonly string ip = TestController.Address;
         public EvacClientTests()
         {
             c = new EvacClient();
@@ -109,7 +109,7 @@ namespace PRISATRO.EVAC.Client.Tests
             {
                 var b = new bool[20, 8];
                 b[0, 7] = true;
-                var r = c.PlayMusicAsync(PlayMode.BroadcastNow, 1, b).Result;
+                var r = c.PlayMusicAsync(PlayMode.Once, 1, b).Result;
 
                 Assert.IsTrue(r == true);
             }
@@ -205,7 +205,7 @@ namespace PRISATRO.EVAC.Client.Tests
             {
                 var r = c.GetDeviceStateAsync(0).Result;
 
-                Assert.IsTrue(r.Kind == DeviceKind.Power);
+                Assert.IsTrue(r.Kind == DeviceKind.Master);
 
             }
             catch (AggregateException aex)
@@ -232,7 +232,7 @@ namespace PRISATRO.EVAC.Client.Tests
             try
             {
                 var ss = new SystemSettings();
-                ss.ZoneEnabled = new bool[20, 8];
+                ss.ZoneEnabled = new bool[20, 16];
                 for (int i = 0; i < 20; i++)
                 {
                     for (int j = 0; j < 8; j++)
@@ -246,7 +246,7 @@ namespace PRISATRO.EVAC.Client.Tests
                 ss.PromptVoiceSwitch = true;
                 ss.PushVoiceIndex = 1;
                 ss.ReleaseVoiceIndex = 1;
-                ss.MicrophoneLine = EnumMicrophoneLine.AudioForwardToLine;
+                ss.MicrophoneLine = EnumMicrophoneLine.Line;
                 ss.Impedance = 25;
                 var r = c.SetSystemSettingsAsync(ss).Result;
 
@@ -279,8 +279,8 @@ namespace PRISATRO.EVAC.Client.Tests
                         }
                     }
                     ld.Delay = (short)100;
-                    ld.AudioSource = EMGAudioSource.Voice;
-                    ld.Mode = PlayMode.Loop;
+                    ld.AudioSource = EMGAudioSource.EVC;
+                    ld.Mode = PlayMode.RepeatAll;
                     ld.AudioSourceIndex = 10;
 
                     ss.InputLinkedData[i] = ld;
@@ -296,9 +296,20 @@ namespace PRISATRO.EVAC.Client.Tests
             }
         }
         [TestMethod()]
-        public void SetIPAddressSettingsTest()
+        public async Task SetIPAddressSettingsTest()
         {
-            Assert.Fail("未实现");
+            var p = new IPAddressSettings();
+            p.IP = IPAddress.Parse(ip).GetAddressBytes();
+            p.Port = 1800;
+            p.SubnetMask = new byte[] { 255, 255, 0, 0 };
+            p.Gateway = new byte[] { p.IP[0], p.IP[1], 0, 254 };
+            Assert.IsTrue(await c.SetIPAddressSettings(p));
+
+            var r = await c.GetIPAddressSettingsAsync();
+            CollectionAssert.AreEqual(p.IP, r.IP);
+            Assert.AreEqual(p.Port, r.Port);
+            CollectionAssert.AreEqual(p.SubnetMask, r.SubnetMask);
+            CollectionAssert.AreEqual(p.Gateway, r.Gateway);
         }
 
         [TestMethod()]
@@ -321,9 +332,14 @@ namespace PRISATRO.EVAC.Client.Tests
         }
 
         [TestMethod()]
-        public void SetMacSettingsTest()
+        public async Task SetMacSettingsTest()
         {
-            Assert.Fail("未实现");
+            var p = new MacSettings();
+            p.MAC = new byte[] { 0x02, 0x11, 0x22, 0x33, 0x44, 0x55 };
+            Assert.IsTrue(await c.SetMacSettings(p));
+
+            var r = await c.GetMacSettingsAsync();
+            CollectionAssert.AreEqual(p.MAC, r.MAC);
         }
 
         [TestMethod()]
@@ -333,7 +349,7 @@ namespace PRISATRO.EVAC.Client.Tests
             {
                 var b = new bool[20, 8];
                 b[0, 7] = true;
-                var r = c.OpenZone(AudioLines.Emergency, b).Result;
+                var r = c.OpenZone(AudioLines.Fire_Line3, b).Result;
 
                 Assert.IsTrue(r == true);
             }
@@ -371,7 +387,7 @@ namespace PRISATRO.EVAC.Client.Tests
         {
             try
             {
-                var r = c.OpenGroup(AudioLines.Emergency, 0).Result;
+                var r = c.OpenGroup(AudioLines.Fire_Line3, 0).Result;
 
                 Assert.IsTrue(r == true);
             }
@@ -435,7 +451,7 @@ namespace PRISATRO.EVAC.Client.Tests
         {
             try
             {
-                var crc = c.GetFirmwareCrcAsync(FirmwareKind.CPU).Result;
+                var crc = c.GetFirmwareCrcAsync(FirmwareKind.Host).Result;
                
                 Assert.IsFalse(crc[0] == 0x00 && crc[1] == 0x00 && crc[2] == 0x00 && crc[3] == 0x00, "CRC32");
             }
@@ -450,8 +466,12 @@ namespace PRISATRO.EVAC.Client.Tests
         {
             try
             {
-                var data = File.ReadAllBytes(@"C:\Users\tester\Desktop\va-6200ma(1).bin");
-                var r = c.UpdateFirmwareAsync(FirmwareKind.CPU, data).Result;
+                var data = new byte[1000];
+                for (int i = 0; i < data.Length; i++)
+                {
+                    data[i] = (byte)(i * 7);
+                }
+                var r = c.UpdateFirmwareAsync(FirmwareKind.Host, data).Result;
 
                 Assert.IsTrue(r == true);
             }
