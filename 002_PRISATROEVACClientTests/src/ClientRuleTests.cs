@@ -148,7 +148,7 @@ namespace PRISATRO.EVAC.Client.Tests
             var r = await c.GetEmergencySettingsAsync(2);
             for (int i = 0; i < 16; i++)
             {
-                Assert.AreEqual(i * 10, r.InputLinkedData[i].Delay, "input {0}", i);
+                Assert.AreEqual(i * 10, r.InputLinkedData[i].Delay, $"input {i}");
                 Assert.AreEqual(i, r.InputLinkedData[i].AudioSourceIndex);
                 Assert.AreEqual(EMGAudioSource.ALERT, r.InputLinkedData[i].AudioSource);
             }

@@ -64,7 +64,7 @@ namespace PRISATRO.EVAC.ViewModels
                 for(int i = 0; i < 21; i++)
                 {
                     var host = new HostStateViewModel() { EquipmentName = "Host " + i.ToString("00") };
-                    host.Zone1LineState.LineA = Client.Protocol.LineState.LineOk;
+                    host.Zone1LineState.LineA = Client.Protocol.LineState.Normal;
                     HostsState.Add(host);
                 }
             }

@@ -147,7 +147,7 @@ namespace PRISATRO.EVAC.ViewModels
             set { _PPT_enable = value; RaisePropertyChanged("PPTEnable"); RaisePropertyChanged("Warnning"); }
         }
         /// <summary>主机SD卡是否插入且正常</summary>
-        public SDCardState SDCard
+        public SdcardState SDCard
         {
             get { return _SD_card; }
             set { _SD_card = value; RaisePropertyChanged("SDCard"); RaisePropertyChanged("Warnning"); }
@@ -159,78 +159,78 @@ namespace PRISATRO.EVAC.ViewModels
             set { _SpareAmplifierState = value; RaisePropertyChanged("SpareAmplifierState"); RaisePropertyChanged("Warnning"); }
         }
         /// <summary>用来显示错误警告框</summary>
-        public Visibility Warnning => (Zone1LineState.LineA == LineState.LineOk ||
-                                      Zone1LineState.LineA == LineState.NotSet ||
-                                      Zone1LineState.LineA == LineState.LaserNotOutput) &&
-                                      (Zone2LineState.LineA == LineState.LineOk ||
-                                      Zone2LineState.LineA == LineState.NotSet ||
-                                      Zone2LineState.LineA == LineState.LaserNotOutput) &&
-                                      (Zone3LineState.LineA == LineState.LineOk ||
-                                      Zone3LineState.LineA == LineState.NotSet ||
-                                      Zone3LineState.LineA == LineState.LaserNotOutput) &&
-                                      (Zone4LineState.LineA == LineState.LineOk ||
-                                      Zone4LineState.LineA == LineState.NotSet ||
-                                      Zone4LineState.LineA == LineState.LaserNotOutput) &&
-                                      (Zone5LineState.LineA == LineState.LineOk ||
-                                      Zone5LineState.LineA == LineState.NotSet ||
-                                      Zone5LineState.LineA == LineState.LaserNotOutput) &&
-                                      (Zone6LineState.LineA == LineState.LineOk ||
-                                      Zone6LineState.LineA == LineState.NotSet ||
-                                      Zone6LineState.LineA == LineState.LaserNotOutput) &&
-                                      (Zone7LineState.LineA == LineState.LineOk ||
-                                      Zone7LineState.LineA == LineState.NotSet ||
-                                      Zone7LineState.LineA == LineState.LaserNotOutput) &&
-                                      (Zone8LineState.LineA == LineState.LineOk ||
-                                      Zone8LineState.LineA == LineState.NotSet ||
-                                      Zone8LineState.LineA == LineState.LaserNotOutput) &&
+        public Visibility Warnning => (Zone1LineState.LineA == LineState.Normal ||
+                                      Zone1LineState.LineA == LineState.UnEnabled ||
+                                      Zone1LineState.LineA == LineState.Working) &&
+                                      (Zone2LineState.LineA == LineState.Normal ||
+                                      Zone2LineState.LineA == LineState.UnEnabled ||
+                                      Zone2LineState.LineA == LineState.Working) &&
+                                      (Zone3LineState.LineA == LineState.Normal ||
+                                      Zone3LineState.LineA == LineState.UnEnabled ||
+                                      Zone3LineState.LineA == LineState.Working) &&
+                                      (Zone4LineState.LineA == LineState.Normal ||
+                                      Zone4LineState.LineA == LineState.UnEnabled ||
+                                      Zone4LineState.LineA == LineState.Working) &&
+                                      (Zone5LineState.LineA == LineState.Normal ||
+                                      Zone5LineState.LineA == LineState.UnEnabled ||
+                                      Zone5LineState.LineA == LineState.Working) &&
+                                      (Zone6LineState.LineA == LineState.Normal ||
+                                      Zone6LineState.LineA == LineState.UnEnabled ||
+                                      Zone6LineState.LineA == LineState.Working) &&
+                                      (Zone7LineState.LineA == LineState.Normal ||
+                                      Zone7LineState.LineA == LineState.UnEnabled ||
+                                      Zone7LineState.LineA == LineState.Working) &&
+                                      (Zone8LineState.LineA == LineState.Normal ||
+                                      Zone8LineState.LineA == LineState.UnEnabled ||
+                                      Zone8LineState.LineA == LineState.Working) &&
 
-                                      (Zone1LineState.LineB == LineState.LineOk ||
-                                      Zone1LineState.LineB == LineState.NotSet ||
-                                      Zone1LineState.LineB == LineState.LaserNotOutput) &&
-                                      (Zone2LineState.LineB == LineState.LineOk ||
-                                      Zone2LineState.LineB == LineState.NotSet ||
-                                      Zone2LineState.LineB == LineState.LaserNotOutput) &&
-                                      (Zone3LineState.LineB == LineState.LineOk ||
-                                      Zone3LineState.LineB == LineState.NotSet ||
-                                      Zone3LineState.LineB == LineState.LaserNotOutput) &&
-                                      (Zone4LineState.LineB == LineState.LineOk ||
-                                      Zone4LineState.LineB == LineState.NotSet ||
-                                      Zone4LineState.LineB == LineState.LaserNotOutput) &&
-                                      (Zone5LineState.LineB == LineState.LineOk ||
-                                      Zone5LineState.LineB == LineState.NotSet ||
-                                      Zone5LineState.LineB == LineState.LaserNotOutput) &&
-                                      (Zone6LineState.LineB == LineState.LineOk ||
-                                      Zone6LineState.LineB == LineState.NotSet ||
-                                      Zone6LineState.LineB == LineState.LaserNotOutput) &&
-                                      (Zone7LineState.LineB == LineState.LineOk ||
-                                      Zone7LineState.LineB == LineState.NotSet ||
-                                      Zone7LineState.LineB == LineState.LaserNotOutput) &&
-                                      (Zone8LineState.LineB == LineState.LineOk ||
-                                      Zone8LineState.LineB == LineState.NotSet ||
-                                      Zone8LineState.LineB == LineState.LaserNotOutput) &&
+                                      (Zone1LineState.LineB == LineState.Normal ||
+                                      Zone1LineState.LineB == LineState.UnEnabled ||
+                                      Zone1LineState.LineB == LineState.Working) &&
+                                      (Zone2LineState.LineB == LineState.Normal ||
+                                      Zone2LineState.LineB == LineState.UnEnabled ||
+                                      Zone2LineState.LineB == LineState.Working) &&
+                                      (Zone3LineState.LineB == LineState.Normal ||
+                                      Zone3LineState.LineB == LineState.UnEnabled ||
+                                      Zone3LineState.LineB == LineState.Working) &&
+                                      (Zone4LineState.LineB == LineState.Normal ||
+                                      Zone4LineState.LineB == LineState.UnEnabled ||
+                                      Zone4LineState.LineB == LineState.Working) &&
+                                      (Zone5LineState.LineB == LineState.Normal ||
+                                      Zone5LineState.LineB == LineState.UnEnabled ||
+                                      Zone5LineState.LineB == LineState.Working) &&
+                                      (Zone6LineState.LineB == LineState.Normal ||
+                                      Zone6LineState.LineB == LineState.UnEnabled ||
+                                      Zone6LineState.LineB == LineState.Working) &&
+                                      (Zone7LineState.LineB == LineState.Normal ||
+                                      Zone7LineState.LineB == LineState.UnEnabled ||
+                                      Zone7LineState.LineB == LineState.Working) &&
+                                      (Zone8LineState.LineB == LineState.Normal ||
+                                      Zone8LineState.LineB == LineState.UnEnabled ||
+                                      Zone8LineState.LineB == LineState.Working) &&
 
-                                      (SystemSettings.FireContactMode == EnumFireMode.ModeFireContact ||
-                                      ((Input1.State == InputState.InputOk ||
+                                      (SystemSettings.FireContactMode == EnumFireMode.ShortCircuit ||
+                                      ((Input1.State == InputState.Normal ||
                                       Input1.State == InputState.NotSet) &&
-                                      (Input2.State == InputState.InputOk ||
+                                      (Input2.State == InputState.Normal ||
                                       Input2.State == InputState.NotSet) &&
-                                      (Input3.State == InputState.InputOk ||
+                                      (Input3.State == InputState.Normal ||
                                       Input3.State == InputState.NotSet) &&
-                                      (Input4.State == InputState.InputOk ||
+                                      (Input4.State == InputState.Normal ||
                                       Input4.State == InputState.NotSet) &&
-                                      (Input5.State == InputState.InputOk ||
+                                      (Input5.State == InputState.Normal ||
                                       Input5.State == InputState.NotSet) &&
-                                      (Input6.State == InputState.InputOk ||
+                                      (Input6.State == InputState.Normal ||
                                       Input6.State == InputState.NotSet) &&
-                                      (Input7.State == InputState.InputOk ||
+                                      (Input7.State == InputState.Normal ||
                                       Input7.State == InputState.NotSet) &&
-                                      (Input8.State == InputState.InputOk ||
+                                      (Input8.State == InputState.Normal ||
                                       Input8.State == InputState.NotSet))) &&
                                       ((
                                           Client.EvacClient.SystemType == 2 ? 
                                           ((SpareAmplifierState == SpareAmplifierType.Normal || 
                                               SpareAmplifierState == SpareAmplifierType.NotSet)) : true
-                                      ) && SDCard == SDCardState.Normal && PPTEnable &&
+                                      ) && SDCard == SdcardState.Normal && PPTEnable &&
                                       DCPowerEnable != 1 && ACPowerEnable &&
                                       MainAmplifierEnable && Online) ?
                                       Visibility.Hidden : Visibility.Visible;
@@ -312,7 +312,7 @@ namespace PRISATRO.EVAC.ViewModels
         private bool _state_output;
         private bool _emergency_output;
         private bool _PPT_enable;
-        private SDCardState _SD_card;
+        private SdcardState _SD_card;
         private SpareAmplifierType _SpareAmplifierState;
         #endregion ==========私有成员==========
     }

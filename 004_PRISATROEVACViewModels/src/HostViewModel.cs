@@ -234,9 +234,9 @@ namespace PRISATRO.EVAC.ViewModels
          * Tên track dg pha
          * 
          *******/
-        private string _playing_audio = AudioLines.Line1.ToString();
+        private string _playing_audio = AudioLines.LINE1.ToString();
         /// <summary>
-        /// Starts as the text of AudioLines.Line1; any string is accepted and raises a change
+        /// Starts as the text of AudioLines.LINE1; any string is accepted and raises a change
         /// notice even when unchanged.
         /// </summary>
         public string PlayingAudio

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using PRISATRO.EVAC.Client.Protocol.Settings;
 
 namespace PRISATRO.EVAC.ViewModels
 {

@@ -45,8 +45,8 @@ namespace PRISATRO.EVAC.ViewModels
         /// A new line state reads as OK with 0 impedance, so it counts as healthy in the host's
         /// Warnning check until real state arrives.
         /// </summary>
-        private LineState _line_a = LineState.LineOk;
-        private LineState _line_b = LineState.LineOk;
+        private LineState _line_a = LineState.Normal;
+        private LineState _line_b = LineState.Normal;
         private Int32 _impedance_line_a;
         private Int32 _impedance_line_b;
         #endregion ==========私有成员==========
