@@ -471,7 +471,7 @@ namespace PRISATRO.EVAC
             switch (e.Data.Kind)
             {
                 case DeviceKind.Host:
-                case DeviceKind.Router:
+                case DeviceKind.Master:
                     ReportHost(e.Data.DeviceIndex, e.Data.Payload as HostState);
                     break;
                 case DeviceKind.Microphone:
@@ -546,22 +546,22 @@ namespace PRISATRO.EVAC
                 {
                     hm.Inputs[j].State = host.Inputs[j];
                     hm.Outputs[j].State = host.Outputs[j];
-                    // Zone state is chosen by severity across both lines. Excess or Short on
-                    // either line gives Malfunction; otherwise Fracture on either line gives
-                    // Fracture; otherwise Normal on either line counts as healthy; anything else
-                    // is Unknown. For example, LineA Normal with LineB Fracture shows Fracture.
-                    if (host.Zones[j].LineA == LineState.Excess || host.Zones[j].LineB == LineState.Excess || host.Zones[j].LineA == LineState.Short || host.Zones[j].LineB == LineState.Short)
+                    // Zone state is chosen by severity across both lines. Overload or Short on
+                    // either line gives Malfunction; otherwise Open on either line gives Open;
+                    // otherwise Normal on either line counts as healthy; anything else is
+                    // Undefined. For example, LineA Normal with LineB Open shows Open.
+                    if (host.Zones[j].LineA == LineState.Overload || host.Zones[j].LineB == LineState.Overload || host.Zones[j].LineA == LineState.Short || host.Zones[j].LineB == LineState.Short)
                     {
                         hm.Zones[j].State = LineState.Malfunction;
                     }
-                    else if (host.Zones[j].LineA == LineState.Fracture || host.Zones[j].LineB == LineState.Fracture)
+                    else if (host.Zones[j].LineA == LineState.Open || host.Zones[j].LineB == LineState.Open)
                     {
-                        hm.Zones[j].State = LineState.Fracture;
+                        hm.Zones[j].State = LineState.Open;
                     }
                     else if (host.Zones[j].LineA == LineState.Normal || host.Zones[j].LineB == LineState.Normal)
                     {
-                        // A healthy zone shows Broadcasting when the host plays PTT audio. It also
-                        // shows Broadcasting while the system is in emergency and the host plays
+                        // A healthy zone shows Working when the host plays PTT audio. It also
+                        // shows Working while the system is in emergency and the host plays
                         // the Alert, Evac or Emergency line or the HOST_LINE3 text. In every other
                         // case it shows Normal.
                         try
@@ -569,15 +569,15 @@ namespace PRISATRO.EVAC
                             string line3 = Application.Current.FindResource("HOST_LINE3").ToString();
                             if (hm.PlayingAudio == Application.Current.FindResource("PTT").ToString())
                             {
-                                hm.Zones[j].State = LineState.Broadcasting;
+                                hm.Zones[j].State = LineState.Working;
                             }
                             else if (SystemVM.IsEmergency
-                                && (hm.PlayingAudio == Application.Current.FindResource(AudioLines.Alert.ToString()).ToString()
-                                    || hm.PlayingAudio == Application.Current.FindResource(AudioLines.Evac.ToString()).ToString()
-                                    || hm.PlayingAudio == Application.Current.FindResource(AudioLines.Emergency.ToString()).ToString()
+                                && (hm.PlayingAudio == Application.Current.FindResource(AudioLines.ALERT.ToString()).ToString()
+                                    || hm.PlayingAudio == Application.Current.FindResource(AudioLines.EVAC.ToString()).ToString()
+                                    || hm.PlayingAudio == Application.Current.FindResource(AudioLines.Fire_Line3.ToString()).ToString()
                                     || hm.PlayingAudio == line3))
                             {
-                                hm.Zones[j].State = LineState.Broadcasting;
+                                hm.Zones[j].State = LineState.Working;
                             }
                             else
                             {
@@ -591,7 +591,7 @@ namespace PRISATRO.EVAC
                     }
                     else
                     {
-                        hm.Zones[j].State = LineState.Unknown;
+                        hm.Zones[j].State = LineState.Undefined;
                     }
                     // This runs after the line-state choice, so a zone that is not enabled always
                     // shows UnEnabled whatever its lines report. Zone numbers are compared as
@@ -690,7 +690,7 @@ namespace PRISATRO.EVAC
             // any other mode changes nothing.
             switch (emergency.Mode)
             {
-                case TriggerMode.Input:
+                case TriggerMode.Auto:
                     SystemVM.IsEmergency = true;
                     // The bounds check uses SystemVM.Hosts, and HostsState is indexed the same way
                     // because GetHostData fills both lists per device.
@@ -1023,17 +1023,17 @@ namespace PRISATRO.EVAC
                     {
                         hm.Inputs[j].State = t.Inputs[j];
                         hm.Outputs[j].State = t.Outputs[j];
-                        // Same severity order as in ReportHost, but without the Broadcasting case,
+                        // Same severity order as in ReportHost, but without the Working case,
                         // which only live reports set.
-                        if (t.Zones[j].LineA == LineState.Excess || t.Zones[j].LineB == LineState.Excess || t.Zones[j].LineA == LineState.Short || t.Zones[j].LineB == LineState.Short)
+                        if (t.Zones[j].LineA == LineState.Overload || t.Zones[j].LineB == LineState.Overload || t.Zones[j].LineA == LineState.Short || t.Zones[j].LineB == LineState.Short)
                         {
                             hm.Zones[j].State = LineState.Malfunction;
                             hm1.Zones[j].State = LineState.Malfunction;
                         }
-                        else if (t.Zones[j].LineA == LineState.Fracture || t.Zones[j].LineB == LineState.Fracture)
+                        else if (t.Zones[j].LineA == LineState.Open || t.Zones[j].LineB == LineState.Open)
                         {
-                            hm.Zones[j].State = LineState.Fracture;
-                            hm1.Zones[j].State = LineState.Fracture;
+                            hm.Zones[j].State = LineState.Open;
+                            hm1.Zones[j].State = LineState.Open;
                         }
                         else if (t.Zones[j].LineA == LineState.Normal || t.Zones[j].LineB == LineState.Normal)
                         {
@@ -1042,8 +1042,8 @@ namespace PRISATRO.EVAC
                         }
                         else
                         {
-                            hm.Zones[j].State = LineState.Unknown;
-                            hm1.Zones[j].State = LineState.Unknown;
+                            hm.Zones[j].State = LineState.Undefined;
+                            hm1.Zones[j].State = LineState.Undefined;
                         }
                         #region 主机分区页面状态设置和彩色条设置                        
                         if (i == 0)

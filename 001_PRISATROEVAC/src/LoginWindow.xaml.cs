@@ -33,22 +33,10 @@ using NLog.Layouts;
 
 namespace PRISATRO.EVAC
 {
-	public class LoginWindow : Window, IComponentConnector
+	public partial class LoginWindow : Window
 	{
         private static bool isFirstInit = true;
         private bool btnclicked = false;
-        internal Grid g;
-        internal TextBlock textBlock;
-        internal TextBox textBox;
-        internal PasswordBox passwordBox;
-        internal CheckBox CheckBox;
-        internal TextBlock textBlock1;
-        internal TextBox textBox1;
-        internal Button btnLogin;
-        internal Button btnLoginClose;
-        internal Button btnSettings;
-        internal System.Windows.Controls.Primitives.Popup popup1;
-        private bool _contentLoaded;
 
         public LoginWindow()
         {
@@ -159,6 +147,8 @@ namespace PRISATRO.EVAC
             {
                 if (await PRISATRO.EVAC.Client.EvacClient.Default.GetHostOnlineAsync())
                 {
+                    PRISATRO.EVAC.Client.EvacClient.SetSystemType();
+                    App.ConHostStateVM.SetSystem();
                     try
                     {
                         IPAddressSettings result = await PRISATRO.EVAC.Client.EvacClient.Default.GetIPAddressSettingsAsync();
@@ -175,7 +165,7 @@ namespace PRISATRO.EVAC
                     PRISATRO.EVAC.Properties.Settings.Default.Save();
                     App.MainWindowVM.HostState = true;
                     App.Home.Show();
-                    App.SystemConfigVM.SystemSettingInfo.IPAddress = this.textBox1.Text;
+                    App.SystemConfigVM.SystemSettingInfo.IP = this.textBox1.Text;
                     base.Close();
                     App.MainWindowVM.CurConnectIP = this.textBox1.Text;
                     await Task.Factory.StartNew(delegate ()
@@ -319,87 +309,9 @@ namespace PRISATRO.EVAC
         {
             this.popup1.IsOpen = true;
         }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            if (this._contentLoaded)
-            {
-                return;
-            }
-            this._contentLoaded = true;
-            Uri resourceLocater = new Uri("/PRISATRO.EVAC;component/loginwindow.xaml", UriKind.Relative);
-            Application.LoadComponent(this, resourceLocater);
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    ((LoginWindow)target).Loaded += new RoutedEventHandler(this.Window_Loaded);
-                    ((LoginWindow)target).MouseLeftButtonDown += new MouseButtonEventHandler(this.Window_MouseLeftButtonDown);
-                    return;
-                case 2:
-                    this.g = (Grid)target;
-                    return;
-                case 3:
-                    this.textBlock = (TextBlock)target;
-                    return;
-                case 4:
-                    this.textBox = (TextBox)target;
-                    return;
-                case 5:
-                    this.passwordBox = (PasswordBox)target;
-                    this.passwordBox.KeyDown += new KeyEventHandler(this.passwordBox_KeyDown);
-                    this.passwordBox.PreviewKeyDown += new KeyEventHandler(this.passwordBox_PreviewKeyDown);
-                    return;
-                case 6:
-                    ((CommandBinding)target).Executed += new ExecutedRoutedEventHandler(this.CommandBinding_Executed);
-                    ((CommandBinding)target).CanExecute += new CanExecuteRoutedEventHandler(this.CommandBinding_CanExecute);
-                    return;
-                case 7:
-                    this.CheckBox = (CheckBox)target;
-                    return;
-                case 8:
-                    this.textBlock1 = (TextBlock)target;
-                    return;
-                case 9:
-                    this.textBox1 = (TextBox)target;
-                    return;
-                case 10:
-                    this.btnLogin = (Button)target;
-                    this.btnLogin.Click += new RoutedEventHandler(this.button_Click);
-                    return;
-                case 11:
-                    this.btnLoginClose = (Button)target;
-                    this.btnLoginClose.Click += new RoutedEventHandler(this.btnLoginClose_Click);
-                    return;
-                case 12:
-                    this.btnSettings = (Button)target;
-                    this.btnSettings.Click += new RoutedEventHandler(this.btnSettings_Click_1);
-                    return;
-                case 13:
-                    this.popup1 = (System.Windows.Controls.Primitives.Popup)target;
-                    return;
-                case 14:
-                    ((Button)target).Click += new RoutedEventHandler(this.btnSettings_Click);
-                    return;
-                case 15:
-                    ((Button)target).Click += new RoutedEventHandler(this.btnSettings_Click);
-                    return;
-                default:
-                    this._contentLoaded = true;
-                    return;
-            }
-        }
     }
 
-    public class MainWindow : Window, IComponentConnector
+    public partial class MainWindow : Window
 	{
         private int popupHold;
         private static PopupWindow popup = new PopupWindow();
@@ -409,13 +321,6 @@ namespace PRISATRO.EVAC
         private System.Threading.Timer timer;
         private bool maximized;
         private Rect old_rect;
-        internal Grid MainWinHeader;
-        internal MenuItem ChangePassword;
-        internal MenuItem AboutWindow;
-        internal Frame frame;
-        internal TextBlock textBlock1;
-        internal TextBlock NowTime;
-        private bool _contentLoaded;
 
         public MainWindow()
         {
@@ -539,7 +444,7 @@ namespace PRISATRO.EVAC
             reportEventArgs.Data.Mode = TriggerMode.Manual;
             for (int i = 0; i < 8; i++)
             {
-                reportEventArgs.Data.Inputs[i] = InputState.Triggered;
+                reportEventArgs.Data.Inputs[i] = InputState.Trigger;
                 reportEventArgs.Data.Outputs[i] = true;
             }
             App.Default_ReportEmergency(null, reportEventArgs);
@@ -555,8 +460,8 @@ namespace PRISATRO.EVAC
             reportEventArgs.Data.Payload = hostState;
             for (int i = 0; i < 8; i++)
             {
-                hostState.Zones[i].LineA = LineState.OK;
-                hostState.Zones[i].LineB = LineState.OK;
+                hostState.Zones[i].LineA = LineState.Normal;
+                hostState.Zones[i].LineB = LineState.Normal;
             }
             App.Default_ReportDeviceState(null, reportEventArgs);
         }
@@ -665,81 +570,6 @@ namespace PRISATRO.EVAC
         {
             this.timer.Dispose();
             Environment.Exit(0);
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            if (this._contentLoaded)
-            {
-                return;
-            }
-            this._contentLoaded = true;
-            Uri resourceLocater = new Uri("/PRISATRO.EVAC;component/mainwindow.xaml", UriKind.Relative);
-            Application.LoadComponent(this, resourceLocater);
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    ((MainWindow)target).Closed += new EventHandler(this.MainWindow_Closed);
-                    ((MainWindow)target).Loaded += new RoutedEventHandler(this.Window_Loaded);
-                    return;
-                case 2:
-                    this.MainWinHeader = (Grid)target;
-                    this.MainWinHeader.MouseLeftButtonDown += new MouseButtonEventHandler(this.Grid_MouseLeftButtonDown);
-                    return;
-                case 3:
-                    this.ChangePassword = (System.Windows.Controls.MenuItem)target;
-                    this.ChangePassword.Click += new RoutedEventHandler(this.ChangePassword_Click);
-                    return;
-                case 4:
-                    ((System.Windows.Controls.MenuItem)target).Click += new RoutedEventHandler(this.MenuItem_OnClick);
-                    return;
-                case 5:
-                    this.AboutWindow = (System.Windows.Controls.MenuItem)target;
-                    this.AboutWindow.Click += new RoutedEventHandler(this.AboutWindow_Click);
-                    return;
-                case 6:
-                    ((System.Windows.Controls.Button)target).Click += new RoutedEventHandler(this.ButtonMin_Click);
-                    return;
-                case 7:
-                    ((System.Windows.Controls.Button)target).Click += new RoutedEventHandler(this.ButtonMax_Click);
-                    return;
-                case 8:
-                    ((System.Windows.Controls.Button)target).Click += new RoutedEventHandler(this.ButtonClose_Click);
-                    return;
-                case 9:
-                    ((System.Windows.Controls.RadioButton)target).Click += new RoutedEventHandler(this.RadioButton_Checked);
-                    return;
-                case 10:
-                    ((System.Windows.Controls.RadioButton)target).Click += new RoutedEventHandler(this.RadioButton_Checked);
-                    return;
-                case 11:
-                    ((System.Windows.Controls.RadioButton)target).Click += new RoutedEventHandler(this.RadioButton_Checked);
-                    return;
-                case 12:
-                    ((System.Windows.Controls.RadioButton)target).Click += new RoutedEventHandler(this.RadioButton_Checked);
-                    return;
-                case 13:
-                    this.frame = (Frame)target;
-                    return;
-                case 14:
-                    this.textBlock1 = (TextBlock)target;
-                    return;
-                case 15:
-                    this.NowTime = (TextBlock)target;
-                    return;
-                default:
-                    this._contentLoaded = true;
-                    return;
-            }
         }
     }
 }

@@ -6,7 +6,10 @@
  */
 namespace PRISATRO.EVAC
 {
+    using PRISATRO.EVAC.Client;
     using PRISATRO.EVAC.ViewModels;
+    using System;
+    using System.Collections.Generic;
     using System.ComponentModel;
     using System.Windows;
     using System.Windows.Controls;
@@ -20,6 +23,54 @@ namespace PRISATRO.EVAC
         public LogsView()
         {
             this.InitializeComponent();
+        }
+
+        /// <summary>
+        /// 查询全部日志：读取日志总数，再逐页读取每条记录
+        /// </summary>
+        private async void searchall_Click(object sender, RoutedEventArgs e)
+        {
+            const short page = 10;
+            var rows = new List<SystemLogModel>();
+            try
+            {
+                int total = await EvacClient.Default.GetLogTotal();
+                for (short start = 0; start < total; start += page)
+                {
+                    foreach (var log in await EvacClient.Default.GetLogs(start, page))
+                    {
+                        rows.Add(new SystemLogModel
+                        {
+                            Index = rows.Count + 1,
+                            ID = log.DeviceIndex,
+                            Device = DeviceName(log.DeviceIndex),
+                            Time = log.Date,
+                            Kind = Application.Current.FindResource(log.Kind.ToString()).ToString(),
+                        });
+                    }
+                }
+            }
+            catch (TimeoutException)
+            {
+                MessageNotify.MessageShow("Note6");
+            }
+            this.dataGridEquimList.ItemsSource = rows;
+        }
+
+        /// <summary>
+        /// Device 0 is the host, 1-20 the routers and 32 up the microphones, named as App names them.
+        /// </summary>
+        private static string DeviceName(byte index)
+        {
+            if (index == 0)
+            {
+                return Application.Current.FindResource("Host").ToString();
+            }
+            if (index <= 20)
+            {
+                return Application.Current.FindResource("Router") + " " + index;
+            }
+            return Application.Current.FindResource("Mic") + " " + (index - 31);
         }
 
         /// <summary>

@@ -11,7 +11,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using PRISATRO.EVAC.Helpers;
 using PRISATRO.EVAC.ViewModels;
 
 namespace PRISATRO.EVAC

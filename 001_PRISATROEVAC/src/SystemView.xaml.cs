@@ -5,7 +5,6 @@
  */
 using System.Windows;
 using System.Windows.Controls;
-using PRISATRO.EVAC.Client.Device;
 using PRISATRO.EVAC.Client.Protocol;
 using PRISATRO.EVAC.ViewModels;
 
