@@ -28,19 +28,30 @@ namespace PRISATRO.EVAC.Client.Tests
             EvacClient.Default.TimeoutCount = 1;
             var vm = new MainWindowViewModel();
             var offline = new TaskCompletionSource<bool>();
-            vm.HostOffLineEvent += () => offline.TrySetResult(vm.HostState);
+            // A failing handler must not end the loop.
+            vm.HostOffLineEvent += () => { offline.TrySetResult(vm.HostState); throw new InvalidOperationException(); };
 
             vm.CheckOnline();
-            var wait = Stopwatch.StartNew();
-            while (!vm.HostState && wait.Elapsed < TimeSpan.FromSeconds(5))
-            {
-                await Task.Delay(50);
-            }
-            Assert.IsTrue(vm.HostState);
+            await WaitOnline(vm);
 
             controller.Stop();
             Assert.AreSame(offline.Task, await Task.WhenAny(offline.Task, Task.Delay(15000)), "no HostOffLineEvent");
             Assert.IsFalse(offline.Task.Result);
+
+            controller = new EvacController(address, port);
+            controller.Start();
+            await WaitOnline(vm);
+            controller.Stop();
+        }
+
+        private static async Task WaitOnline(MainWindowViewModel vm)
+        {
+            var wait = Stopwatch.StartNew();
+            while (!vm.HostState && wait.Elapsed < TimeSpan.FromSeconds(10))
+            {
+                await Task.Delay(50);
+            }
+            Assert.IsTrue(vm.HostState);
         }
     }
 }

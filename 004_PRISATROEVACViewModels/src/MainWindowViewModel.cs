@@ -32,8 +32,8 @@ namespace PRISATRO.EVAC.ViewModels
 
         /// <summary>
         /// Starts a background loop and returns at once: every few seconds the controller is asked
-        /// whether it is online. An answer sets HostState; a timeout clears it and, when it was
-        /// set, raises HostOffLineEvent.
+        /// whether it is online. An answer sets HostState; any failure of the query clears it and,
+        /// when it was set, raises HostOffLineEvent. The loop goes on whatever fails.
         /// </summary>
         public void CheckOnline()
         {
@@ -45,13 +45,20 @@ namespace PRISATRO.EVAC.ViewModels
                     {
                         HostState = await EvacClient.Default.GetHostOnlineAsync();
                     }
-                    catch (TimeoutException)
+                    catch (Exception)
                     {
                         bool wasOnline = HostState;
                         HostState = false;
                         if (wasOnline)
                         {
-                            HostOffLineEvent?.Invoke();
+                            try
+                            {
+                                HostOffLineEvent?.Invoke();
+                            }
+                            catch (Exception ex)
+                            {
+                                LogHelper.MyLog.Error(ex);
+                            }
                         }
                     }
                     await Task.Delay(TimeSpan.FromSeconds(3));
