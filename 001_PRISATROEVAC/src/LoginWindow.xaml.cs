@@ -524,15 +524,10 @@ namespace PRISATRO.EVAC
                 App.ChangeLanguage(PRISATRO.EVAC.Properties.Settings.Default.Langues);
                 if (MessageBox.Show(Application.Current.FindResource("languagenote").ToString(), Application.Current.FindResource("Attention").ToString(), MessageBoxButton.OKCancel, MessageBoxImage.Exclamation) == MessageBoxResult.OK)
                 {
+                    // Closing ends the process (MainWindow_Closed), so the new one starts first;
+                    // App.OnStartup's pause lets this one end before its single-instance check.
                     string location = Assembly.GetExecutingAssembly().Location;
-                    new Thread(delegate ()
-                    {
-                        Thread.Sleep(200);
-                        Process.Start(location);
-                    })
-                    {
-                        IsBackground = false
-                    }.Start();
+                    Process.Start(location);
                     base.Close();
                 }
             }
