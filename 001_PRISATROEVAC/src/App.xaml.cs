@@ -1122,22 +1122,13 @@ namespace PRISATRO.EVAC
                         s.ZonesLineState[j].ImpedanceB = Convert.ToInt32(t.Impedances[j].LineB);
                         s.Inputs[j].State = t.Inputs[j];
                         s.Outputs[j].State = t.Outputs[j];
-                        // For a disabled zone j, every public property of HostStateViewModel whose
-                        // type is ZoneLineState has both of its lines set to UnEnabled. The value
-                        // is read, changed and written back to the same property.
-                        foreach (PropertyInfo item in typeof(HostStateViewModel).GetProperties(BindingFlags.Instance | BindingFlags.Public))
+                        // A disabled zone j has both of its own lines set to UnEnabled, as in
+                        // ReportHost.
+                        var tempStr = adDictionary[i + 1];
+                        if (!tempStr.Contains((j + 1).ToString()))
                         {
-                            if (item.PropertyType == typeof(ZoneLineState))
-                            {                                
-                                var tempStr = adDictionary[i + 1];
-                                if (!tempStr.Contains((j + 1).ToString()))
-                                {
-                                    var tempZoneState = item.GetValue(s, null) as ZoneLineState;
-                                    tempZoneState.LineA = LineState.UnEnabled;
-                                    tempZoneState.LineB = LineState.UnEnabled;
-                                    item.SetValue(s, tempZoneState);
-                                }
-                            }
+                            s.ZonesLineState[j].LineA = LineState.UnEnabled;
+                            s.ZonesLineState[j].LineB = LineState.UnEnabled;
                         }
                     }
                     #endregion
