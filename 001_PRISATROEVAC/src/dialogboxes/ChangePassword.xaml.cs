@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using System.Windows;
 using PRISATRO.EVAC.ViewModels;
 
@@ -23,6 +24,12 @@ namespace PRISATRO.EVAC.dialogboxes
             if (oldPassword.Password != Properties.Settings.Default.Password)
             {
                 MessageNotify.MessageShow("Note5");
+                return;
+            }
+            // The login's password box takes letters and digits only.
+            if (!Regex.IsMatch(newPassword.Password, "^[A-Za-z0-9]+$"))
+            {
+                MessageNotify.MessageShow("PasswordCharacters");
                 return;
             }
             if (newPassword.Password != repeatPassword.Password)
