@@ -1585,6 +1585,8 @@ namespace PRISATRO.EVAC
 
         public App()
         {
+            // Log4net reads its appender from the log4net section of App.config.
+            log4net.Config.XmlConfigurator.Configure();
             // The AppDomain handler is attached in the constructor, so it is in place before
             // OnStartup runs.
             AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(CurrentDomain_UnhandledException);
