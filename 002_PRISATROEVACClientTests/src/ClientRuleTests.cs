@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading.Tasks;
@@ -181,6 +182,20 @@ namespace PRISATRO.EVAC.Client.Tests
             Assert.AreEqual(LineState.Overload, h.Zones[0].LineA);
             Assert.AreEqual(LineState.Short, h.Zones[1].LineA);
             Assert.AreEqual(LineState.Normal, h.Zones[0].LineB);
+        }
+
+        [TestMethod]
+        public void EmergencySettingsNew_UnsetSlotsGoOutEmpty()
+        {
+            byte[] first = Enumerable.Repeat((byte)1, 1 + 8 * 65).ToArray();
+            new EmergencySettingsNew().Decode(new BinaryReader(new MemoryStream(first)));
+
+            var other = new EmergencySettingsNew { DeviceIndex = 2 };
+            var m = new MemoryStream();
+            other.Encode(new BinaryWriter(m));
+            byte[] b = m.ToArray();
+            Assert.AreEqual(first.Length, b.Length);
+            Assert.IsTrue(b.Skip(1).All(x => x == 0), "links of the decoded device went out");
         }
 
         [TestMethod]

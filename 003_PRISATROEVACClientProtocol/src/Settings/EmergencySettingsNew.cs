@@ -11,7 +11,7 @@ namespace PRISATRO.EVAC.Client.Protocol.Settings
         public LinkedDataNew[] InputLinkedData { get; private set;  } = new LinkedDataNew[8];
 
         /// <summary>
-        /// Shared by all instances; holds the last decoded links as the fallback for Encode.
+        /// Shared by all instances; holds the last decoded links.
         /// </summary>
         public static LinkedDataNew[] InputLinkedDataTemp { get; private set; } = new LinkedDataNew[8];
 
@@ -52,9 +52,8 @@ namespace PRISATRO.EVAC.Client.Protocol.Settings
                 var l = InputLinkedData[i];
                 if (l == null)
                 {
-                    // An empty slot falls back to the shared copy; if that was never decoded
-                    // either, the next line throws.
-                    l = InputLinkedDataTemp[i];
+                    // An empty slot goes out as a link with no outputs, no zones and no delay.
+                    l = new LinkedDataNew();
                 }
                 w.Write(Tools.Array2DToBytes(l.HostOutputArray, 20, 8));
 

@@ -23,18 +23,20 @@ namespace PRISATRO.EVAC.Client
                 //如果文件是存在的     判断数据
                 if (File.Exists(savePath))
                 {
-                    Stream file = new FileStream(savePath, System.IO.FileMode.Open);
-                    UserInfo info = (UserInfo)bin.Deserialize(file);
-                    string currentUser = Decrypt(info.UserName);
-                    string currentPassword = Decrypt(info.Password);
-                    file.Close();
-                    if (user != "Admin" || password != currentPassword)
+                    using (Stream file = new FileStream(savePath, System.IO.FileMode.Open))
                     {
-                        return false;
-                    }
-                    else
-                    {
-                        return true;
+                        UserInfo info = (UserInfo)bin.Deserialize(file);
+                        string currentUser = Decrypt(info.UserName);
+                        string currentPassword = Decrypt(info.Password);
+                        file.Close();
+                        if (user != "Admin" || password != currentPassword)
+                        {
+                            return false;
+                        }
+                        else
+                        {
+                            return true;
+                        }
                     }
                 }
                 else
@@ -78,13 +80,15 @@ namespace PRISATRO.EVAC.Client
             {
                 BinaryFormatter bin = new BinaryFormatter();//文件操作
                 bin.Binder = new UserInfoBinder();
-                Stream file = new FileStream(savePath, System.IO.FileMode.Open);
-                UserInfo info = (UserInfo)bin.Deserialize(file);
-                string user = info.UserName;
-                string password = info.Password;
-                string ip = Decrypt(info.ServerIP);
-                file.Close();
-                return ip;
+                using (Stream file = new FileStream(savePath, System.IO.FileMode.Open))
+                {
+                    UserInfo info = (UserInfo)bin.Deserialize(file);
+                    string user = info.UserName;
+                    string password = info.Password;
+                    string ip = Decrypt(info.ServerIP);
+                    file.Close();
+                    return ip;
+                }
             }
             catch (Exception)
             {

@@ -17,7 +17,7 @@ namespace PRISATRO.EVAC.Client
     {
         public static EvacClient Default { get; private set; } = new EvacClient();
         private UdpClient c = new UdpClient();
-        public Dictionary<int, string> GroupResult { get; set; } = new Dictionary<int, string>();
+        public ConcurrentDictionary<int, string> GroupResult { get; set; } = new ConcurrentDictionary<int, string>();
         /// <summary>
         /// Sent and received packets are logged here as hex.
         /// </summary>
@@ -579,9 +579,8 @@ namespace PRISATRO.EVAC.Client
             p.Id = GetMsgId();
             p.Data = data;
             // The id is recorded before sending so the receive loop can store the raw reply under
-            // it. Dictionary.Add throws if the id is already present, for example after msg_id
-            // wraps around.
-            GroupResult.Add(p.Id, "");
+            // it. An id used before, for example after msg_id wraps around, starts empty again.
+            GroupResult[p.Id] = "";
             using (MemoryStream m = new MemoryStream(await MakeSend(p)))
             {
                 using (BinaryReader br = new BinaryReader(m))
@@ -621,8 +620,10 @@ namespace PRISATRO.EVAC.Client
                     if (p.ResendCount > TimeoutCount)
                     {
                         TaskCompletionSource<byte[]> tcs;
+                        // A reply may have removed the id since the check above; then tcs is null
+                        // and the task has its result.
                         msg_dic.TryRemove(p.Id, out tcs);
-                        tcs.TrySetException(new System.TimeoutException());
+                        tcs?.TrySetException(new System.TimeoutException());
                         return;
                     }
                     TrySend(p);
