@@ -24,6 +24,12 @@ namespace PRISATRO.EVAC.Client.Tests
             c.Connect(TestController.Address, TestController.Port);
         }
 
+        [TestCleanup]
+        public void Cleanup()
+        {
+            c.Close();
+        }
+
         static async Task<T> Within<T>(Task<T> task)
         {
             Assert.AreSame(task, await Task.WhenAny(task, Task.Delay(5000)), "no report arrived");

@@ -22,6 +22,12 @@ namespace PRISATRO.EVAC.Client.Tests
             c.TimeoutCount = 5;
         }
 
+        [TestCleanup]
+        public void Cleanup()
+        {
+            c.Close();
+        }
+
         [TestMethod()]
         public async Task GetSystemSettingsAsyncTest()
         {
