@@ -68,7 +68,8 @@ namespace PRISATRO.EVAC.ViewModels
             int HostmaxIndex = HostZones.GetLength(0);
             int ZoneMaxIndex = HostZones.GetLength(1);
             // hostcount, not the array length, sets the host count; an out-of-range index throws
-            // and the try block drops that host from HostZoneList.
+            // and the try block drops that host from HostZoneList. A host with no dictionary entry
+            // lists no zones, so it is kept with none selected.
             for (int i = 0; i < hostcount; i++)
             {
                 try
@@ -80,7 +81,7 @@ namespace PRISATRO.EVAC.ViewModels
                     }
                     else { Model.Name = $"{strZoneRelayHost} {i}"; }
 
-                    if (aDictionary !=null)
+                    if (aDictionary !=null && aDictionary.ContainsKey(i + 1))
                     {
                     for (int j = 0; j < ZoneMaxIndex; j++)
                     {
@@ -112,8 +113,8 @@ namespace PRISATRO.EVAC.ViewModels
 
             HostmaxIndex = HostRelay.GetLength(0);
             ZoneMaxIndex = HostRelay.GetLength(1);
-            // Unlike the zone loop this one has no try, so a short HostRelay array or missing key
-            // throws out of the constructor.
+            // Unlike the zone loop this one has no try, so a short HostRelay array throws out of
+            // the constructor.
             for (int i = 0; i < hostcount; i++)
             {
                 HostViewModel Model = new HostViewModel();
@@ -127,9 +128,8 @@ namespace PRISATRO.EVAC.ViewModels
                 {
                     for (int j = 0; j < ZoneMaxIndex; j++)
                     {
-                        // Reading the key throws when host i+1 is missing, even though the value
-                        // is not otherwise used.
-                        var x = aDictionary[i + 1];
+                        // The value is not used for relays, and a missing host i+1 leaves x null.
+                        aDictionary.TryGetValue(i + 1, out var x);
                         Model.Zones[j].IsSelected = HostRelay[i, j];
                     }
                 }
