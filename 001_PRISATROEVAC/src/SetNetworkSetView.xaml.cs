@@ -1,11 +1,12 @@
 /*
  * Limits the three address boxes to digits and dots, in groups of at most three digits. KeyDown
  * lets digits from either keypad row and the dot through and tracks two counts. One is the digits
- * typed since the last dot. The other is the dots already in the text plus any being typed.
- * PreviewKeyDown fires first and resets the digit count on Backspace or Delete. The counters are
- * fields shared by all three boxes.
+ * of the group before the caret plus any being typed. The other is the dots already in the text plus
+ * any being typed. PreviewKeyDown fires first and resets the digit count on Backspace or Delete. The
+ * counters are fields shared by all three boxes, so KeyDown takes both from the box's own text.
  */
 using System;
+using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Input;
 
@@ -17,8 +18,8 @@ namespace PRISATRO.EVAC
     public partial class SetNetworkSetView : UserControl
     {
         /// <summary>
-        /// Digits typed since the last dot or deletion. Typing 1, 2, 3 gives 3, and a fourth digit
-        /// makes 4, which is over 3, so it is swallowed.
+        /// Digits of the current group before the caret, plus the one being typed. With 1, 2, 3
+        /// there, a fourth digit makes 4, which is over 3, so it is swallowed.
         /// </summary>
         private uint inputCounts;
         private int backCounts;
@@ -34,6 +35,7 @@ namespace PRISATRO.EVAC
             // Dots already present: "192.168.1" splits into three parts, giving 2. A typed dot
             // raises this to 3 and is allowed, and another dot would make 4 and is blocked.
             decialCounts = number.Length - 1;
+            inputCounts = (uint)(sender as TextBox).Text.Substring(0, (sender as TextBox).SelectionStart).Split('.').Last().Length;
             if (e.Key >= Key.NumPad0 && e.Key <= Key.NumPad9 ||
                 e.Key==Key.Decimal)
             {
@@ -78,9 +80,10 @@ namespace PRISATRO.EVAC
             if (e.Key == Key.Back || e.Key == Key.Delete)
             {
                 backCounts++;
-                // Resetting after a deletion lets a full three-digit group be typed again.
+                // The next KeyDown counts the group again from the text, so deleted digits can be
+                // typed again.
                 inputCounts = 0;
-                Console.WriteLine("backspace:i={0},backcounts={1} decialCount={2}",inputCounts.ToString(),backCounts++,decialCounts);
+                Console.WriteLine("backspace:i={0},backcounts={1} decialCount={2}",inputCounts.ToString(),backCounts,decialCounts);
                 e.Handled = false;
             }
         }
