@@ -414,10 +414,6 @@ namespace PRISATRO.EVAC
 
         private void ButtonClose_Click(object sender, RoutedEventArgs e)
         {
-            if (this.timer != null)
-            {
-                this.timer.Dispose();
-            }
             CloseConfirmWindow closeConfirmWindow = new CloseConfirmWindow();
             closeConfirmWindow.Owner = this;
             closeConfirmWindow.Height = base.Height;
@@ -426,6 +422,10 @@ namespace PRISATRO.EVAC
             bool? flag = closeConfirmWindow.ShowDialog();
             if (flag.GetValueOrDefault() && flag != null)
             {
+                if (this.timer != null)
+                {
+                    this.timer.Dispose();
+                }
                 Application.Current.Shutdown();
                 Environment.Exit(0);
             }
@@ -510,6 +510,8 @@ namespace PRISATRO.EVAC
                 App.ChangeLanguage(PRISATRO.EVAC.Properties.Settings.Default.Langues);
                 if (MessageBox.Show("切换语言后，窗体需重启，是否重启软件？", "注意", MessageBoxButton.OKCancel, MessageBoxImage.Exclamation) == MessageBoxResult.OK)
                 {
+                    // As in LanguageHadndle: the new process starts before closing ends this one.
+                    Process.Start(Assembly.GetExecutingAssembly().Location);
                     base.Close();
                 }
             }
