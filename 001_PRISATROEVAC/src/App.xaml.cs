@@ -653,11 +653,18 @@ namespace PRISATRO.EVAC
                 s.Inputs[j].State = host.Inputs[j];
                 s.Outputs[j].State = host.Outputs[j];
                 // Zones that are not enabled have both of their line states replaced with
-                // UnEnabled.
-                if (!zoneDictionary[device_index + 1].Contains((j + 1).ToString()))
+                // UnEnabled. As in the overview above, a device with no map entry is only logged.
+                try
                 {
-                    s.ZonesLineState[j].LineA = LineState.UnEnabled;
-                    s.ZonesLineState[j].LineB = LineState.UnEnabled;
+                    if (!zoneDictionary[device_index + 1].Contains((j + 1).ToString()))
+                    {
+                        s.ZonesLineState[j].LineA = LineState.UnEnabled;
+                        s.ZonesLineState[j].LineB = LineState.UnEnabled;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    LogHelper.MyLog.Error(ex);
                 }
             }
         }
@@ -1571,16 +1578,16 @@ namespace PRISATRO.EVAC
         private void Application_DispatcherUnhandledException(object sender, System.Windows.Threading.DispatcherUnhandledExceptionEventArgs e)
         {
             // Setting Handled keeps the application running after an exception on the UI thread.
-            // The event arguments object is logged.
+            // The exception is logged.
             e.Handled = true;
-            LogHelper.MyLog.Error(e);
+            LogHelper.MyLog.Error(e.Exception);
         }
 
         private void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
             // Covers exceptions from other threads. Logging here cannot keep the process from
             // ending.
-            LogHelper.MyLog.Error(e);
+            LogHelper.MyLog.Error(e.ExceptionObject);
         }
 
         public App()
