@@ -1,4 +1,4 @@
-namespace ConsoleApplication1
+namespace PRISATRO.EVAC.Client.Protocol
 {
     /// <summary>
     /// CRC-32 (IEEE 802.3, reflected polynomial 0xEDB88320) of a firmware image.

@@ -99,8 +99,8 @@ namespace PRISATRO.EVAC.Client
                     // The blanks are removed, so two characters at index 12 are the seventh byte
                     // of the packet. A length of 24 means a 12-byte packet. A packet shorter than
                     // seven bytes makes Substring throw, and the general catch below swallows it.
-                    string P = b.Substring(12, 2);
-                    if (b.Length == 24 && P == "0E")
+                    string command = b.Substring(12, 2);
+                    if (b.Length == 24 && command == "0E")
                     {
                         AppendLog(ToHexString(p.Buffer));
                     }
@@ -471,7 +471,7 @@ namespace PRISATRO.EVAC.Client
         public async Task<bool> UpdateFirmwareAsync(FirmwareKind kind, byte[] data)
         {
 
-            var crc = ConsoleApplication1.crchelper.calc(data);
+            var crc = crchelper.calc(data);
             // The firmware is split into 256-byte segments, rounding up. For example, 1000 bytes
             // gives 4 segments, and the last one copies 1000 - 768 = 232 bytes.
             var total = data.Length / 256;
