@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using PRISATRO.EVAC.Client.Protocol;
 
 namespace PRISATRO.EVAC.Client.Protocol
 {

@@ -11,7 +11,7 @@ namespace PRISATRO.EVAC.Client.Protocol.ReportDatas
         /// <summary>
         /// 43605 is 0xAA55; the value is read little-endian, so the stream carries 0x55 then 0xAA.
         /// </summary>
-        public const ushort MAGIC = 43605;
+        public const ushort MAGIC = Package.MAGIC;
         public short Id { get; set; }
         public short Length { get; set; }
         public SystemCommand Command { get; set; }

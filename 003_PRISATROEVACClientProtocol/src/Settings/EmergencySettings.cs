@@ -68,7 +68,7 @@ namespace PRISATRO.EVAC.Client.Protocol.Settings
                 w.Write(data.Delay);
                 w.Write((byte)data.AudioSource);
                 w.Write((byte)data.Mode);
-                w.Write((byte)data.AudioSourceIndex);
+                w.Write(data.AudioSourceIndex);
             }
         }
     }

@@ -45,7 +45,7 @@ namespace PRISATRO.EVAC.Client.Protocol.Settings
         public void Encode(BinaryWriter w)
         {
 
-            w.Write((byte)DeviceIndex);
+            w.Write(DeviceIndex);
 
             for (int i = InputLinkedData.Length-1; i >= 0; i--)
             {

@@ -20,7 +20,7 @@ namespace PRISATRO.EVAC.Client.Protocol.Settings
 
         public void Encode(BinaryWriter w)
         {
-            w.Write((byte)GroupIndex);
+            w.Write(GroupIndex);
             // HostZones has no default, so it must be set or decoded first.
             w.Write(Tools.Array2DToBytes(HostZones,20,16));
         }

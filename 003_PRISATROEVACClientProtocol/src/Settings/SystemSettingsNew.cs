@@ -69,12 +69,12 @@ namespace PRISATRO.EVAC.Client.Protocol.Settings
         public bool[] DCPower { get; set; } = new bool[20];
         public void Encode(BinaryWriter w)
         {
-            w.Write((byte)HostCount);
-            w.Write((byte)RemoteMicCount);
-            w.Write((byte)EmRemoteMicCount);
+            w.Write(HostCount);
+            w.Write(RemoteMicCount);
+            w.Write(EmRemoteMicCount);
 
             // GroupCount follows the three device counts, though it is declared further down.
-            w.Write((byte)GroupCount);
+            w.Write(GroupCount);
 
             w.Write(Tools.Array2DToBytes(ZoneEnabled, 20, 16));
 

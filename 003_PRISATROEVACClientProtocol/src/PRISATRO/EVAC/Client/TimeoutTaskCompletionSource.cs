@@ -20,7 +20,7 @@ namespace PRISATRO.EVAC.Client
         public void SetTimeout(TimeSpan delay)
         {
             long millisecondsDelay = (long)delay.TotalMilliseconds;
-            if (millisecondsDelay < -1L || millisecondsDelay > (long)int.MaxValue)
+            if (millisecondsDelay < -1L || millisecondsDelay > int.MaxValue)
             {
                 throw new ArgumentOutOfRangeException("delay");
             }

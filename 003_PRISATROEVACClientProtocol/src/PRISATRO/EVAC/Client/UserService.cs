@@ -28,7 +28,6 @@ namespace PRISATRO.EVAC.Client
                         UserInfo info = (UserInfo)bin.Deserialize(file);
                         string currentUser = Decrypt(info.UserName);
                         string currentPassword = Decrypt(info.Password);
-                        file.Close();
                         if (user != "Admin" || password != currentPassword)
                         {
                             return false;
@@ -83,10 +82,7 @@ namespace PRISATRO.EVAC.Client
                 using (Stream file = new FileStream(savePath, System.IO.FileMode.Open))
                 {
                     UserInfo info = (UserInfo)bin.Deserialize(file);
-                    string user = info.UserName;
-                    string password = info.Password;
                     string ip = Decrypt(info.ServerIP);
-                    file.Close();
                     return ip;
                 }
             }
@@ -107,14 +103,14 @@ namespace PRISATRO.EVAC.Client
             byte[] targetBytes = new byte[proclaimBytesLenth * 2];
             for (int i = 0; i < proclaimBytesLenth; i += 2)
             {
-                var fh = (int)(proclaimBytes[i]) & 0xf0;
-                var fl = (int)(proclaimBytes[i]) & 0xf;
+                var fh = proclaimBytes[i] & 0xf0;
+                var fl = proclaimBytes[i] & 0xf;
 
                 fh >>= 4;
                 fl <<= 4;
 
-                var sh = (int)(proclaimBytes[i + 1]) & 0xf0;
-                var sl = (int)proclaimBytes[i + 1] & 0xf;
+                var sh = proclaimBytes[i + 1] & 0xf0;
+                var sl = proclaimBytes[i + 1] & 0xf;
 
                 sh |= fh;
                 sl |= fl;
@@ -141,11 +137,11 @@ namespace PRISATRO.EVAC.Client
             {
                 byte sh = buffer[i + 1];
                 byte sl = buffer[i + 3];
-                int fh = (int)(sh & 0xf) << 4;
-                int fl = (int)(sh & 0xf0);
+                int fh = (sh & 0xf) << 4;
+                int fl = sh & 0xf0;
 
-                int th = (int)(sl & 0xf);
-                int tl = (int)(sl & 0xf0) >> 4;
+                int th = sl & 0xf;
+                int tl = (sl & 0xf0) >> 4;
 
                 b[i / 2] = Convert.ToByte(fh | tl);
                 b[i / 2 + 1] = Convert.ToByte(fl | th);
