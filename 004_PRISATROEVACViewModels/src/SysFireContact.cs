@@ -1,5 +1,4 @@
 using GalaSoft.MvvmLight;
-using PRISATRO.EVAC.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -87,8 +86,8 @@ namespace PRISATRO.EVAC.ViewModels
                     {
                             // aDictionary is keyed from 1 per host and lists zone numbers as text;
                             // a zone not listed is forced unselected whatever HostZones says.
-                            var iii = aDictionary[i + 1].Contains((j + 1).ToString());
-                            if (iii)
+                            var listed = aDictionary[i + 1].Contains((j + 1).ToString());
+                            if (listed)
                             {
                                 // Model.Zones has sixteen cells, so more than sixteen columns in
                                 // HostZones throws and drops the host.
@@ -103,7 +102,7 @@ namespace PRISATRO.EVAC.ViewModels
                     }
                     HostZoneList.Add(Model);
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
 
                 }
@@ -128,8 +127,6 @@ namespace PRISATRO.EVAC.ViewModels
                 {
                     for (int j = 0; j < ZoneMaxIndex; j++)
                     {
-                        // The value is not used for relays, and a missing host i+1 leaves x null.
-                        aDictionary.TryGetValue(i + 1, out var x);
                         Model.Zones[j].IsSelected = HostRelay[i, j];
                     }
                 }
@@ -183,7 +180,7 @@ namespace PRISATRO.EVAC.ViewModels
                     }
                     HostZoneList.Add(Model);
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
 
                 }

@@ -1,5 +1,4 @@
 using GalaSoft.MvvmLight;
-using PRISATRO.EVAC.ViewModels;
 using System.Collections.ObjectModel;
 
 namespace PRISATRO.EVAC.ViewModels

@@ -64,7 +64,7 @@ namespace PRISATRO.EVAC.ViewModels
         /// The default of 15 is itself a multiple of 5, so the model starts in a state the setter
         /// would accept.
         /// </summary>
-        private byte _Impedance = (byte)15;
+        private byte _Impedance = 15;
         public byte Impedance
         {
             get { return _Impedance; }
