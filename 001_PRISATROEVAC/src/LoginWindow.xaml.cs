@@ -46,15 +46,15 @@ namespace PRISATRO.EVAC
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             App.ChangeLanguage(PRISATRO.EVAC.Properties.Settings.Default.Langues);
-            App.MainWindowVM.HostOffLineEvent += new PRISATRO.EVAC.ViewModels.EventHandle(App.HostOffLineEvent);
-            App.SystemConfigVM.GlobalParameterChange += new PRISATRO.EVAC.ViewModels.EventHandle(App.GlobalParameterChange);
-            App.SystemConfigVM.AlarmExecutionChange += new PRISATRO.EVAC.ViewModels.EventHandle(App.AlarmExecutionChange);
-            App.SystemConfigVM.GroupConfigurationChange += new PRISATRO.EVAC.ViewModels.EventHandle(App.GroupConfigurationChange);
-            App.SystemConfigVM.GroupZoneConfigurationChange += new PRISATRO.EVAC.ViewModels.EventHandle(App.GroupZoneConfigurationChange);
-            App.SystemConfigVM.AudioPriorityChange += new PRISATRO.EVAC.ViewModels.EventHandle(App.AudioPriorityChange);
-            PRISATRO.EVAC.Client.EvacClient.Default.ReportEmergency += new EventHandler<PRISATRO.EVAC.Client.ReportEventArgs<Emergency>>(App.Default_ReportEmergency);
-            PRISATRO.EVAC.Client.EvacClient.Default.ReportDeviceState += new EventHandler<PRISATRO.EVAC.Client.ReportEventArgs<DeviceState>>(App.Default_ReportDeviceState);
-            PRISATRO.EVAC.Client.EvacClient.Default.ReportDeviceOffline += new EventHandler<PRISATRO.EVAC.Client.ReportEventArgs<PRISATRO.EVAC.Client.Protocol.ReportDatas.DeviceOffline>>(App.Default_ReportDeviceOffline);
+            App.MainWindowVM.HostOffLineEvent += App.HostOffLineEvent;
+            App.SystemConfigVM.GlobalParameterChange += App.GlobalParameterChange;
+            App.SystemConfigVM.AlarmExecutionChange += App.AlarmExecutionChange;
+            App.SystemConfigVM.GroupConfigurationChange += App.GroupConfigurationChange;
+            App.SystemConfigVM.GroupZoneConfigurationChange += App.GroupZoneConfigurationChange;
+            App.SystemConfigVM.AudioPriorityChange += App.AudioPriorityChange;
+            EvacClient.Default.ReportEmergency += App.Default_ReportEmergency;
+            EvacClient.Default.ReportDeviceState += App.Default_ReportDeviceState;
+            EvacClient.Default.ReportDeviceOffline += App.Default_ReportDeviceOffline;
             ShowUserInfo();
         }
 
@@ -72,11 +72,11 @@ namespace PRISATRO.EVAC
             this.textBox1.Text = PRISATRO.EVAC.Properties.Settings.Default.Server;
             if (PRISATRO.EVAC.Properties.Settings.Default.Remember)
             {
-                this.CheckBox.IsChecked = new bool?(true);
+                this.CheckBox.IsChecked = true;
                 this.passwordBox.Password = PRISATRO.EVAC.Properties.Settings.Default.Password;
                 return;
             }
-            this.CheckBox.IsChecked = new bool?(false);
+            this.CheckBox.IsChecked = false;
             this.passwordBox.Password = string.Empty;
         }
 
@@ -84,7 +84,7 @@ namespace PRISATRO.EVAC
         {
             PRISATRO.EVAC.Properties.Settings.Default.Server = this.textBox1.Text;
             PRISATRO.EVAC.Properties.Settings.Default.Password = this.passwordBox.Password;
-            if (this.CheckBox.IsChecked.GetValueOrDefault() && this.CheckBox.IsChecked != null)
+            if (this.CheckBox.IsChecked == true)
             {
                 PRISATRO.EVAC.Properties.Settings.Default.Remember = true;
                 PRISATRO.EVAC.Properties.Settings.Default.Save();
@@ -247,11 +247,11 @@ namespace PRISATRO.EVAC
                     };
                     App.SystemConfigVM.PriorityInfo.Add(item);
                 }
-                for (int num2 = 0; num2 < 20; num2++)
+                for (int i = 0; i < 20; i++)
                 {
                     HostZoneEnableModel v = new HostZoneEnableModel
                     {
-                        hostName = Application.Current.FindResource("Host").ToString() + " " + (num2 + 1).ToString("00"),
+                        hostName = Application.Current.FindResource("Host").ToString() + " " + (i + 1).ToString("00"),
                         SpareArmplifter = true,
                         ZonesEnable1 = true,
                         ZonesEnable2 = true,
@@ -366,19 +366,14 @@ namespace PRISATRO.EVAC
         {
             this.timer = new System.Threading.Timer(delegate (object x)
             {
-                this.NowTime.Dispatcher.Invoke<string>(delegate
-                {
-                    string now;
-                    this.NowTime.Text = (now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
-                    return now;
-                });
+                this.NowTime.Dispatcher.Invoke(() => this.NowTime.Text = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             }, null, 0, 1000);
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             this.frame.Content = App.ConStatusView;
-            App.SystemConfigVM.LanguageChange += new PRISATRO.EVAC.ViewModels.LanguageHandle(this.LanguageHadndle);
+            App.SystemConfigVM.LanguageChange += this.LanguageHadndle;
         }
 
         private void ButtonMore_Click(object sender, RoutedEventArgs e)
@@ -419,8 +414,7 @@ namespace PRISATRO.EVAC
             closeConfirmWindow.Height = base.Height;
             closeConfirmWindow.Width = base.Width;
             closeConfirmWindow.WindowStartupLocation = WindowStartupLocation.CenterOwner;
-            bool? flag = closeConfirmWindow.ShowDialog();
-            if (flag.GetValueOrDefault() && flag != null)
+            if (closeConfirmWindow.ShowDialog() == true)
             {
                 if (this.timer != null)
                 {
@@ -493,8 +487,7 @@ namespace PRISATRO.EVAC
             closeConfirmWindow.Height = base.Height;
             closeConfirmWindow.Width = base.Width;
             closeConfirmWindow.WindowStartupLocation = WindowStartupLocation.CenterOwner;
-            bool? flag = closeConfirmWindow.ShowDialog();
-            if (flag.GetValueOrDefault() && flag != null)
+            if (closeConfirmWindow.ShowDialog() == true)
             {
                 base.Close();
             }
@@ -539,20 +532,20 @@ namespace PRISATRO.EVAC
         {
             StackPanel panel = (sender as ContentControl).Content as StackPanel;
             string imageSource = (panel.Children[0] as System.Windows.Controls.Image).Source.ToString();
-            string text2 = imageSource.Split(new char[] { '/' }).Last<string>().Split(new char[] { '.' }).First<string>();
-            if (text2 == "system")
+            string page = imageSource.Split('/').Last().Split('.').First();
+            if (page == "system")
             {
                 this.frame.Navigate(App.SysConfigureView);
             }
-            else if (text2 == "status")
+            else if (page == "status")
             {
                 this.frame.Navigate(App.ConStatusView);
             }
-            else if (text2 == "log")
+            else if (page == "log")
             {
                 this.frame.Navigate(App.LogsView);
             }
-            else if (text2 == "settings")
+            else if (page == "settings")
             {
                 this.frame.Navigate(App.SettingsView);
             }
