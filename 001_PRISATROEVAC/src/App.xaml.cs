@@ -974,8 +974,7 @@ namespace PRISATRO.EVAC
                 {
                     string[] Chkstr = mt.hostName.Replace("分区", "").Replace(Application.Current.FindResource("Zone").ToString(), "").Split(':');
                     string[] Chkstr1 = Chkstr[1].Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                    string tt = Application.Current.FindResource("Host").ToString();
-                    if (Chkstr[0] == tt)
+                    if (Chkstr[0] == Application.Current.FindResource("Host").ToString())
                     {
                         adDictionary[1] = Chkstr1;
                     }

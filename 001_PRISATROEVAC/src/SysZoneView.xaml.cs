@@ -21,7 +21,7 @@ namespace PRISATRO.EVAC
 	public partial class SysZoneView : UserControl
 	{
 		bool t = false;
-		int temp1;
+		int lastGroupIndex;
 
 
 
@@ -45,9 +45,9 @@ namespace PRISATRO.EVAC
 					{
 						SysGroupName.SelectionChanged -= SysGroupName_SelectionChanged;
 
-						SysGroupName.SelectedIndex = temp1;
+						SysGroupName.SelectedIndex = lastGroupIndex;
 						var vm = this.DataContext as SystemConfigViewModel;
-						vm.SelectGroupZoneCommand.Execute(vm.SysGroupInfoNew[temp1]);
+						vm.SelectGroupZoneCommand.Execute(vm.SysGroupInfoNew[lastGroupIndex]);
 
 						SysGroupName.SelectionChanged += SysGroupName_SelectionChanged;
 
@@ -60,7 +60,7 @@ namespace PRISATRO.EVAC
 		}
 
 
-		int s;
+		int refreshIndex;
 		/// <summary>
 		///  数据选择发生变化
 		/// </summary>
@@ -70,18 +70,18 @@ namespace PRISATRO.EVAC
 		{
 
 			var vm = this.DataContext as SystemConfigViewModel;
-			int b = SysGroupName.SelectedIndex;
+			int index = SysGroupName.SelectedIndex;
 			// An empty selection is replaced with row 0. Setting the index raises this handler
 			// again, and that second call runs the command for row 0.
-			if (b == -1)
+			if (index == -1)
 			{
 
 				SysGroupName.SelectedIndex = 0;
 			}
-			else if (b != 0 && !t)
+			else if (index != 0 && !t)
 			{
 
-				temp1 = SysGroupName.SelectedIndex;
+				lastGroupIndex = SysGroupName.SelectedIndex;
 			}
 
 			foreach (var addedItem in args.AddedItems)
@@ -107,14 +107,14 @@ namespace PRISATRO.EVAC
 
 		private void ButtonBase_Click(object sender, RoutedEventArgs e)
 		{
-			s = SysGroupName.SelectedIndex;
+			refreshIndex = SysGroupName.SelectedIndex;
 			UserControl_Loaded(null, null);
 			// The async lambda hands control back to Invoke at its first await. The index is
 			// therefore restored as a later dispatcher step, after the reload has finished.
 			this.Dispatcher.Invoke(async () =>
 			{
 				await Task.Delay(5);
-				SysGroupName.SelectedIndex = s;
+				SysGroupName.SelectedIndex = refreshIndex;
 
 			});
 		}
