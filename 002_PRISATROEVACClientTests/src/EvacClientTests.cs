@@ -284,7 +284,7 @@ namespace PRISATRO.EVAC.Client.Tests
                             ld.HostZoneArray[x, j] = true;
                         }
                     }
-                    ld.Delay = (short)100;
+                    ld.Delay = 100;
                     ld.AudioSource = EMGAudioSource.EVC;
                     ld.Mode = PlayMode.RepeatAll;
                     ld.AudioSourceIndex = 10;
